@@ -1,0 +1,59 @@
+using UnityEngine;
+
+public class MouseCursorScript : MonoBehaviour {
+	
+	public UISprite[] cursorType;
+	public Camera CursorCam;
+	public Ray ray;
+	public RaycastHit hit;
+	
+	void Start () {
+		
+	}
+	
+	void Update () {
+		
+	}
+	
+	public void ChangeCursor(string cursorHotspot){
+		
+		if(cursorHotspot == "Hotspot"){
+			cursorType[0].enabled = false;
+			cursorType[1].enabled = false;
+			cursorType[2].enabled = false;
+			cursorType[3].enabled = false;
+			cursorType[4].enabled = false;
+		}else if(cursorHotspot == "SceneChange"){
+			cursorType[0].enabled = false;
+			cursorType[1].enabled = false;
+			cursorType[2].enabled = false;
+			cursorType[3].enabled = false;
+			cursorType[4].enabled = false;
+		}else if(cursorHotspot == "Wait"){
+			cursorType[0].enabled = false;
+			cursorType[1].enabled = false;
+			cursorType[2].enabled = false;
+			cursorType[3].enabled = true;
+			cursorType[4].enabled = false;
+		}else if(cursorHotspot == "Off"){
+			cursorType[0].enabled = false;
+			cursorType[1].enabled = false;
+			cursorType[2].enabled = false;
+			cursorType[3].enabled = false;
+			cursorType[4].enabled = false;
+		}else if(cursorHotspot == "Ring"){
+			cursorType[0].enabled = false;
+			cursorType[1].enabled = false;
+			cursorType[2].enabled = false;
+			cursorType[3].enabled = false;
+			cursorType[4].enabled = false;
+		}else{
+			cursorType[0].enabled = false;
+			cursorType[1].enabled = false;
+			cursorType[2].enabled = false;
+			cursorType[3].enabled = false;
+			cursorType[4].enabled = false;
+		}
+	}
+	
+}

@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class Item: MonoBehaviour {
+
+	public GameObject itemObject;
+	public GameObject ringObject;
+	public bool hasItem = false;
+	
+	// Use this for initialization
+	void Start () {	
+	}
+	
+	public void Availability(bool isInInventory){
+		hasItem = isInInventory;
+	}
+}
