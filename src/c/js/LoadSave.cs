@@ -22,6 +22,7 @@ public class LoadSave : MonoBehaviour {
 		if(!System.IO.Directory.Exists(Application.persistentDataPath + "/Savegames")){
 			System.IO.Directory.CreateDirectory(Application.persistentDataPath + "/Savegames");
 		}
+		LoadSettings();
 	}
 	
 	public void SaveSettings () {

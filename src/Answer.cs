@@ -1,0 +1,22 @@
+public enum Answer {
+	SchoolGymCoach_Option1,
+	SchoolGymCoach_Option2,
+	SchoolGymCoach_Option3,
+	SarahBathroom_Option1,
+	SarahBathroom_Option3,
+	SarahBathroom_Option4,
+	SarahBathroom_Option5,
+	SarahWantsToGo_Option1,
+	SarahWantsToGo_Option2,
+	SarahWantsToGo_Option3,
+	SarahBenFetchesDanny_Option2,
+	SarahBenFetchesDanny_Option3,
+	Hotspot_43_Bathroom_Option4,
+	Hotspot_43_Bathroom_Option5,
+	FrontCarKeys_Option1,
+	FrontCarKeys_Option2,
+	FrontCarKeys_Option3,
+	FrontCarKeys_Option4,
+	FrontCarKeys_Option5,
+	Home_Phone_Option5
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class Scene : MonoBehaviour {
+	
+	public bool visible = false;
+	public bool activated = false;
+}
