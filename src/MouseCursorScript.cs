@@ -19,14 +19,14 @@ public class MouseCursorScript : MonoBehaviour {
 		
 		if(cursorHotspot == "Hotspot"){
 			cursorType[0].enabled = false;
-			cursorType[1].enabled = false;
+			cursorType[1].enabled = true;
 			cursorType[2].enabled = false;
 			cursorType[3].enabled = false;
 			cursorType[4].enabled = false;
 		}else if(cursorHotspot == "SceneChange"){
 			cursorType[0].enabled = false;
 			cursorType[1].enabled = false;
-			cursorType[2].enabled = false;
+			cursorType[2].enabled = true;
 			cursorType[3].enabled = false;
 			cursorType[4].enabled = false;
 		}else if(cursorHotspot == "Wait"){
@@ -46,9 +46,9 @@ public class MouseCursorScript : MonoBehaviour {
 			cursorType[1].enabled = false;
 			cursorType[2].enabled = false;
 			cursorType[3].enabled = false;
-			cursorType[4].enabled = false;
+			cursorType[4].enabled = true;
 		}else{
-			cursorType[0].enabled = false;
+			cursorType[0].enabled = true;
 			cursorType[1].enabled = false;
 			cursorType[2].enabled = false;
 			cursorType[3].enabled = false;

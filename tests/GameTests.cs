@@ -66,6 +66,9 @@ public class GameTests : IDisposable {
 		Assert.Equal(0.3f, c.sound.volumeEffects);
 		Assert.True(c.bubble.bubbleTimeInfinite);
 		Assert.Equal(-0.5f, c.camControl.cameraZoom);
+		File.WriteAllText(Path.Combine(folder, "config.txt"), "Language=English\r\nVolumeSFX=3\r\n");
+		StartGame();
+		Assert.Equal("English", Localization.instance.currentLanguage);
 	}
 
 	[Fact]
@@ -130,6 +133,18 @@ public class GameTests : IDisposable {
 		Assert.True(c.mouseCursor.cursorType[3].enabled);
 		GameScene.Play();
 		Assert.False(c.mouseCursor.cursorType[3].enabled);
+	}
+
+	[Theory]
+	[InlineData("Hotspot", 1)]
+	[InlineData("SceneChange", 2)]
+	[InlineData("Ring", 4)]
+	[InlineData("Normal", 0)]
+	public void EachCursorShowsItsOwnSprite (string cursor, int sprite) {
+		c.mouseCursor.ChangeCursor(cursor);
+		for(int i = 0; i < 5; i++){
+			Assert.Equal(i == sprite, c.mouseCursor.cursorType[i].enabled);
+		}
 	}
 
 	[Theory]

@@ -54,7 +54,7 @@ public class LoadSave : MonoBehaviour {
 			reader.Close();
 				
 			// Seperate dataSaveContent to rows.
-			string[] dataRows = dataSaveContent.Split("\n"[0]);			
+			string[] dataRows = dataSaveContent.Replace("\r", "").Split("\n"[0]);			
 			
 			foreach(string dataSnippet in dataRows){
 				if(dataSnippet.Contains("Language=")){ 
