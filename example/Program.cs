@@ -25,7 +25,7 @@ while((line = Console.ReadLine()) != null){
 	}else if(words[0] == "take" && words.Length == 2){
 		c.itemScript.AcquireItem(words[1]);
 	}else if(words[0] == "lose" && words.Length == 2){
-		c.itemScript.OustItem(words[1]);
+		c.itemScript.LooseItem(words[1]);
 	}else if(words[0] == "dialog" && words.Length == 3 && GameObject.Find(words[2]) != null){
 		UICamera.lastHit.transform = GameObject.Find(words[2]).transform;
 		texts.StartCoroutine(texts.StartDialog(words[1]));

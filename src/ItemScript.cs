@@ -17,7 +17,7 @@ public class ItemScript : MonoBehaviour {
 			}
 		}
 	}
-	public void OustItem(string itemName){
+	public void LooseItem(string itemName){
 		foreach(GameObject thisItem in itemArray){
 			if(thisItem.name == itemName){
 				Debug.Log("--- Lost "+thisItem+" ---");

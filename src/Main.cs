@@ -90,7 +90,7 @@ public class Main : MonoBehaviour {
 		return itemScript.HasItem(itemName);
 	}
 	public IEnumerator LooseItem(GameObject hotspot, string itemName){
-		itemScript.OustItem(itemName);
+		itemScript.LooseItem(itemName);
 		yield return null;
 	}
 	

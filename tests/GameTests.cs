@@ -116,7 +116,7 @@ public class GameTests : IDisposable {
 		c.itemScript.AcquireItem("Carkeys");
 		Assert.True(c.HasItem("Carkeys"));
 		Assert.Equal(1, c.GetValue("UI_ItemCarkeys"));
-		c.itemScript.OustItem("Carkeys");
+		c.itemScript.LooseItem("Carkeys");
 		Assert.False(c.HasItem("Carkeys"));
 		c.SetValue("UI_ItemCarkeys", 1);
 		c.itemScript.LoadItems();
